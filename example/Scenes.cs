@@ -98,6 +98,7 @@ public static class Scenes
     static GameObject Level()
     {
         var canvas = Obj("Canvas");
+        canvas.AddComponent<ShakeCamera>();
         var crysCount = Text("CrysCount", canvas);
         var munition = Text("MunitionText", canvas);
         var healthBar = Obj("HealthBar", 0, 0, canvas);
@@ -115,7 +116,6 @@ public static class Scenes
         cam.AddComponent<Camera>();
         cam.AddComponent<EZCameraShake.CameraShaker>();
         cam.AddComponent<ShakeOnKeyPress>();
-        cam.AddComponent<ShakeCamera>();
 
         var player = Obj("Player");
         player.tag = "Player";
