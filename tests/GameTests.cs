@@ -14,7 +14,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test builds its scene with the example's builders and drives it with the example's commands.
-public class GameTests
+public class GameTests : IDisposable
 {
     readonly StringWriter output = new StringWriter();
 
@@ -29,6 +29,8 @@ public class GameTests
         Application.isPlaying = true;
         Scenes.Register();
     }
+
+    public void Dispose() => File.Delete(PlayerPrefs.path);
 
     static void Run(params string[] lines)
     {
