@@ -6,7 +6,7 @@ namespace TMPro
     public class TextMeshProUGUI : Behaviour
     {
         public string text = "";
-        public override string ToString() => $"Text \"{text}\"";
+        public override string ToString() => $"Text \"{text.Replace("\n", "\\n")}\"";
     }
 
     public class TMP_Dropdown : Behaviour
