@@ -147,6 +147,7 @@ public class GlobalScore : MonoBehaviour
 
     public void TakeDamage(float damage, bool shakeCam)
     {
+        this.playerhealth-=damage;
         if (playerhealth <= 0)
         {
             deathSound.Play();
@@ -158,7 +159,6 @@ public class GlobalScore : MonoBehaviour
         {
             // Play sound damageTaken
             damageTakenSound.Play();
-            this.playerhealth-=damage;
             Debug.Log("damage done");
         }
         healthBarScript.SetHealth(playerhealth);

@@ -267,7 +267,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void PlayerDiesOnlyOnAHitAtZeroOrBelow()
+    public void PlayerDiesOnTheHitThatTakesHealthToZero()
     {
         Load("MainGame");
         var score = C<GlobalScore>("Player");
@@ -275,10 +275,9 @@ public class GameTests : IDisposable
         Assert.Equal(20, C<Slider>("HealthBar").value);
         Assert.Equal(0.8f, C<Image>("Fill").color.r, 3);
         Assert.True(Sound("Player", "lowHp").enabled);
+        Assert.False(G("DeathScreen").activeSelf);
         Run("call Player TakeDamage 20 false");
         Assert.Equal(0, score.playerhealth);
-        Assert.False(G("DeathScreen").activeSelf);
-        Run("call Player TakeDamage 5 false");
         Assert.True(G("DeathScreen").activeSelf);
         Assert.False(C<Movement>("Player").enabled);
         Assert.Equal(0, Time.timeScale);
@@ -299,7 +298,7 @@ public class GameTests : IDisposable
     {
         Load("MainGame");
         Run("call Player TakeDamage 100 false", "call Player StartProcess 10 0.5 2", "frames 60");
-        Assert.False(G("DeathScreen").activeSelf);
+        Assert.Equal(0, C<GlobalScore>("Player").playerhealth);
     }
 
     [Fact]
