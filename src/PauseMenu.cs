@@ -111,11 +111,13 @@ public class PauseMenu : MonoBehaviour
     public void Restart()
     {
       pauseDisabled = false;
+      gameIsPaused = false;
       SceneManager.LoadScene("MainGame");
       Time.timeScale = 1f;
     }
     public void MainmenuButton()
     {
+      gameIsPaused = false;
       SceneManager.LoadScene("MainMenu");
       Time.timeScale = 1f;
     }
@@ -200,6 +202,7 @@ public class PauseMenu : MonoBehaviour
       weaponHolder.Save();
       Player.GetComponent<Movement>().enabled=true;  // und aktivieren nochmal die movement methode
       Time.timeScale = 1f;
+      pauseDisabled = false;
       SceneManager.LoadScene("Hub-World");
     }
 }

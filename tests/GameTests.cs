@@ -356,12 +356,15 @@ public class GameTests : IDisposable
         Assert.Equal(1, Time.timeScale);
         Load("MainGame");
         var score = C<GlobalScore>("Player");
-        Run("call Player TakeDamage 50 false", "call Player PauseGame", "call PauseMenu Revive");
+        Run("call Player TakeDamage 50 false", "call PauseMenu ActivateDeathscreen", "call Player PauseGame", "call PauseMenu Revive");
         Assert.Equal(100, score.playerhealth);
         Assert.Equal("Hub-World", Scene);
         Assert.Equal(1, Time.timeScale);
         Assert.True(PlayerPrefs.HasKey("meleew"));
-        Run("frames 1", "call PauseMenu ApplicationQuit");
+        Run("frames 1");
+        Press("pausebutton");
+        Assert.True(G("PauseMenuUI").activeSelf);
+        Run("call PauseMenu ApplicationQuit");
         Assert.False(Application.isPlaying);
         Assert.Empty(File.ReadAllLines(PlayerPrefs.path));
     }
