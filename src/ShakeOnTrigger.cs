@@ -10,7 +10,7 @@ public class ShakeOnTrigger : MonoBehaviour {
     void Start() {
         _shakeInstance = EZCameraShake.CameraShaker.Instance.StartShake(2, 15, 2);
         _shakeInstance.StartFadeOut(0);
-        _shakeInstance.DeleteOnInactive = true;
+        _shakeInstance.DeleteOnInactive = false;
 
 
     }

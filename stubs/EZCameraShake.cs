@@ -32,7 +32,8 @@ namespace EZCameraShake
         // A sustained shake: it stays at full strength once faded in.
         public CameraShakeInstance StartShake(float magnitude, float roughness, float fadeInTime)
         {
-            var shake = new CameraShakeInstance(this, magnitude, roughness, -1);
+            var shake = new CameraShakeInstance(magnitude, roughness, -1);
+            shakes.Add(shake);
             shake.StartFadeIn(fadeInTime);
             return shake;
         }
@@ -40,7 +41,8 @@ namespace EZCameraShake
         // A one-shot shake: it fades in, then out, and is dropped.
         public CameraShakeInstance ShakeOnce(float magnitude, float roughness, float fadeInTime, float fadeOutTime)
         {
-            var shake = new CameraShakeInstance(this, magnitude, roughness, fadeOutTime) { DeleteOnInactive = true };
+            var shake = new CameraShakeInstance(magnitude, roughness, fadeOutTime) { DeleteOnInactive = true };
+            shakes.Add(shake);
             shake.StartFadeIn(fadeInTime);
             return shake;
         }
@@ -52,13 +54,11 @@ namespace EZCameraShake
     {
         public float ScaleMagnitude = 1;
         public bool DeleteOnInactive;
-        readonly CameraShaker shaker;
         readonly float magnitude, roughness;
         float fade, fadeSpeed, fadeOutTime, tick = Random.Range(0f, 100f);
 
-        internal CameraShakeInstance(CameraShaker shaker, float magnitude, float roughness, float fadeOutTime)
+        internal CameraShakeInstance(float magnitude, float roughness, float fadeOutTime)
         {
-            this.shaker = shaker;
             this.magnitude = magnitude;
             this.roughness = roughness;
             this.fadeOutTime = fadeOutTime;
@@ -66,11 +66,7 @@ namespace EZCameraShake
 
         internal bool inactive => fade <= 0 && fadeSpeed <= 0;
 
-        public void StartFadeIn(float seconds)
-        {
-            if (!shaker.shakes.Contains(this)) shaker.shakes.Add(this);
-            Fade(seconds, 1);
-        }
+        public void StartFadeIn(float seconds) => Fade(seconds, 1);
 
         public void StartFadeOut(float seconds) => Fade(seconds, -1);
 
