@@ -10,7 +10,7 @@ public class ShakeCamera : MonoBehaviour {
 
 	public IEnumerable Shake (float duration, float strenght) {
 
-		Vector3 originalPos = transform.position;
+		Vector3 originalPos = transform.localPosition;
 
 		float elapsed = 0.0f;
 

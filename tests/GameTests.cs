@@ -468,11 +468,15 @@ public class GameTests : IDisposable
     public void ShakeCameraJittersItsObjectThenPutsItBack()
     {
         Load("MainGame");
+        var canvas = G("Canvas").transform;
         Run("call Canvas Shake 0.5 0.3", "frames 10");
-        var p = G("Canvas").transform.position;
+        var p = canvas.position;
         Assert.True(p.magnitude > 0 && Math.Abs(p.x) <= 0.3f && Math.Abs(p.y) <= 0.3f);
         Run("frames 30");
-        Assert.Equal(0, G("Canvas").transform.position.magnitude);
+        Assert.Equal(0, canvas.position.magnitude);
+        canvas.SetParent(G("CameraHolder").transform);
+        Run("call Canvas Shake 0.5 0.3", "frames 40");
+        Assert.Equal(0, canvas.position.magnitude);
     }
 
     [Fact]
