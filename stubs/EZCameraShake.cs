@@ -30,18 +30,15 @@ namespace EZCameraShake
         }
 
         // A sustained shake: it stays at full strength once faded in.
-        public CameraShakeInstance StartShake(float magnitude, float roughness, float fadeInTime)
-        {
-            var shake = new CameraShakeInstance(magnitude, roughness, -1);
-            shakes.Add(shake);
-            shake.StartFadeIn(fadeInTime);
-            return shake;
-        }
+        public CameraShakeInstance StartShake(float magnitude, float roughness, float fadeInTime) =>
+            Add(new CameraShakeInstance(magnitude, roughness, -1), fadeInTime);
 
         // A one-shot shake: it fades in, then out, and is dropped.
-        public CameraShakeInstance ShakeOnce(float magnitude, float roughness, float fadeInTime, float fadeOutTime)
+        public CameraShakeInstance ShakeOnce(float magnitude, float roughness, float fadeInTime, float fadeOutTime) =>
+            Add(new CameraShakeInstance(magnitude, roughness, fadeOutTime) { DeleteOnInactive = true }, fadeInTime);
+
+        CameraShakeInstance Add(CameraShakeInstance shake, float fadeInTime)
         {
-            var shake = new CameraShakeInstance(magnitude, roughness, fadeOutTime) { DeleteOnInactive = true };
             shakes.Add(shake);
             shake.StartFadeIn(fadeInTime);
             return shake;
