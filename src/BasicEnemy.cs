@@ -51,7 +51,7 @@ public class BasicEnemy : MonoBehaviour
 
     //Shoot variables
     public GameObject Shotprefab;
-    private float n;
+    private float angle;
     public float bulletForce;
     //Variables for ranges of actions for players
     public float sightRange, attackRange, hearingRange;
@@ -197,10 +197,10 @@ public class BasicEnemy : MonoBehaviour
         // Offsets are drawn within plus or minus walkPointRange on each axis around the current
         // position, with z set to 0. For example, range 5 at (2,3) gives x in -3..7 and y in
         // -2..8.
+        float randomY = Random.Range(-walkPointRange, walkPointRange);
         float randomX = Random.Range(-walkPointRange, walkPointRange);
-        float randomZ = Random.Range(-walkPointRange, walkPointRange);
 
-        walkPoint = new Vector3(transform.position.x + randomZ, transform.position.y + randomX, 0);
+        walkPoint = new Vector3(transform.position.x + randomX, transform.position.y + randomY, 0);
         walkPointSet = true;
 
     }
@@ -265,10 +265,10 @@ public class BasicEnemy : MonoBehaviour
         GetRotation(difference);
 
         var rb = Instantiate(Shotprefab, transform.position, transform.rotation).GetComponent<Rigidbody2D>();
-        // GetRotation stores the angle in n, and subtracting 90 aims the bullet's local up, the
-        // push direction, at the player. For example, a player straight to the right gives n 0 and
+        // GetRotation stores the angle, and subtracting 90 aims the bullet's local up, the push
+        // direction, at the player. For example, a player straight to the right gives angle 0 and
         // z -90.
-        rb.transform.eulerAngles = new Vector3(0,0,n-90);
+        rb.transform.eulerAngles = new Vector3(0,0,angle-90);
         rb.AddForce(rb.transform.up * bulletForce, ForceMode2D.Impulse);
     }
 
@@ -320,11 +320,11 @@ public class BasicEnemy : MonoBehaviour
     {
         
         Vector3 normDirection = direction.normalized;
-        // Atan2 gives -180 to 180 degrees, and adding 360 to negatives keeps n within 0 to 360.
-        // For example, straight down gives -90, which becomes 270.
-        n = Mathf.Atan2(normDirection.y, normDirection.x) * Mathf.Rad2Deg;
-        if(n<0){
-            n += 360;
+        // Atan2 gives -180 to 180 degrees, and adding 360 to negatives keeps angle within 0 to
+        // 360. For example, straight down gives -90, which becomes 270.
+        angle = Mathf.Atan2(normDirection.y, normDirection.x) * Mathf.Rad2Deg;
+        if(angle<0){
+            angle += 360;
         }
     }
 
