@@ -57,11 +57,11 @@ using UnityEngine;
         {
             // rotates weapon after mouse movement
             mousePos = cam.ScreenToWorldPoint(Input.mousePosition);
-            Vector3 angle = mousePos - transform.position;
+            Vector3 direction = mousePos - transform.position;
 
-            float x = Mathf.Atan2(angle.y,angle.x) * Mathf.Rad2Deg - 90f;
+            float angle = Mathf.Atan2(direction.y,direction.x) * Mathf.Rad2Deg - 90f;
 
-            transform.rotation = Quaternion.Euler(0, 0, x);
+            transform.rotation = Quaternion.Euler(0, 0, angle);
         }
         else
         {
