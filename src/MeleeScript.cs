@@ -41,12 +41,12 @@ public class MeleeScript : MonoBehaviour
     public void Attack()
     {
         swingAxtSound.Play();
-        Collider2D[] enemitiestodamage = Physics2D.OverlapCircleAll(attackPoint.position, range, enemy);
+        Collider2D[] enemiesToDamage = Physics2D.OverlapCircleAll(attackPoint.position, range, enemy);
         anim.SetTrigger("Attack");
 
-        foreach(Collider2D enemitoy in enemitiestodamage)
+        foreach(Collider2D enemyToDamage in enemiesToDamage)
         {
-            enemitoy.GetComponent<BasicEnemy>().TakeDamage(damage);
+            enemyToDamage.GetComponent<BasicEnemy>().TakeDamage(damage);
             Debug.Log("melee damage hit Enemy");
         }
     }
