@@ -94,16 +94,16 @@ public class CreateShot : MonoBehaviour
     }
     public void UpdateUI()
     {
-        string tmpS;
+        string magazineState;
         if(reloading)
         {
-           tmpS = "reloading";
+           magazineState = "reloading";
         } 
         else
         {
-           tmpS = magazine.ToString();
+           magazineState = magazine.ToString();
         }
 
-        munitionText.text = munition.ToString() + " / " + tmpS;
+        munitionText.text = munition.ToString() + " / " + magazineState;
     }
 }
