@@ -118,7 +118,7 @@ public class Crystals : MonoBehaviour
         // Two copies are written: the string feeds the label and the background check, and the
         // float feeds the next pickup's increment.
         currentCount = CrystalCounter.ToString();
-        PlayerPrefs.SetString("Crystalcounter", ("" + currentCount));
+        PlayerPrefs.SetString("Crystalcounter", currentCount);
         PlayerPrefs.SetFloat("CrystalcounterTOP", CrystalCounter);
         PlayerPrefs.Save();
 
@@ -169,6 +169,6 @@ public class Crystals : MonoBehaviour
         currentCount = PlayerPrefs.GetString("Crystalcounter");
 
         Debug.Log("Took" + CrystalCounter + " with you");
-        CrysCount.text = currentCount.ToString();
+        CrysCount.text = currentCount;
     }
 }

@@ -39,7 +39,7 @@ public class DamageRadius : MonoBehaviour
             aimThing.transform.localScale = size;
         }
         else{
-            size = new Vector3((float)1.5, this.radius, 0);
+            size = new Vector3(1.5f, this.radius, 0);
             aimThing.transform.localScale = size;
         }
 
